@@ -2,6 +2,7 @@
 // settings live in memory, and the module locks once initialized on an open session.
 using Keysight.ModularInstruments;
 using Keysight.ModularInstruments.Common.IO;
+using Keysight.ModularInstruments.M9xxxSupport;
 using System;
 using System.Collections.Generic;
 
@@ -23,8 +24,6 @@ namespace Keysight.ModularInstruments.M9xxxSupport
 
 namespace Agilent.ModularInstruments.M9300
 {
-    using Keysight.ModularInstruments.M9xxxSupport;
-
     public class ErrorLog
     {
         private List<Exception> mErrors = new List<Exception>();

@@ -1,5 +1,6 @@
 // Stand-in for Keysight's IO libraries and VISA: sessions open only on the
 // resources that VISA_RESOURCES lists (';'-separated), by default one M9300A in slot 10.
+using Keysight.ModularInstruments.Common.IO;
 using System;
 
 namespace Keysight.ModularInstruments
@@ -32,8 +33,6 @@ namespace Keysight.ModularInstruments.Common.IO
 
 namespace Keysight.ModularInstruments.Core.Utility
 {
-    using Keysight.ModularInstruments.Common.IO;
-
     public static class Support
     {
         public static void OpenSession(ISession session, string visaResource, int timeout)
