@@ -1,4 +1,3 @@
-using Keysight.IINA.mmWave;
 using System;
 
 namespace Keysight.IINA.mmWave.Example

@@ -1,4 +1,3 @@
-using Keysight.IINA.mmWave;
 using System;
 using Xunit;
 
