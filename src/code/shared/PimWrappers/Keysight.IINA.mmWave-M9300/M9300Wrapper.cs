@@ -55,6 +55,7 @@ namespace Keysight.IINA.mmWave
                 {
                     case ReferenceSource.Internal:
                         mRefMod.UseExternalReference = false;
+                        mRefMod.Apply(true);
                         break;
                     case ReferenceSource.Ext10MHz:
                         mRefMod.UseExternalReference = true;
