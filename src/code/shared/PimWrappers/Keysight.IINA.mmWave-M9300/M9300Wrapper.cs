@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace Keysight.IINA.mmWave
 {
-    public class M9300Wrapper : IReference, System.IDisposable
+    public class M9300Wrapper : IReference, IDisposable
     {
         private IM9xxxReference mRefMod;
 
